@@ -1,0 +1,6 @@
+internal static class Program {
+    [System.STAThread]
+    static void Main () {
+      _SmallBasicProgram._Main ();
+    }
+}
