@@ -91,7 +91,7 @@ namespace Microsoft.SmallBasic.Library
 		/// <summary>Removes the named control or text shape; an empty or unknown name is left alone.</summary>
 		public static void Remove(Primitive control)
 		{
-			Control found = GraphicsWindow.Window.Controls[control.ToString()];
+			Control found = Find(control);
 			if (found != null) {
 				GraphicsWindow.Window.Controls.Remove(found);
 				found.Dispose();
@@ -110,7 +110,8 @@ namespace Microsoft.SmallBasic.Library
 			return control.Name;
 		}
 		
-		private static Control Find(Primitive name)
+		/// <summary>Returns the control or text shape of that name, or null when there is none.</summary>
+		internal static Control Find(Primitive name)
 		{
 			return GraphicsWindow.Window.Controls[name.ToString()];
 		}

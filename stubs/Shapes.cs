@@ -18,7 +18,7 @@ namespace Microsoft.SmallBasic.Library
 		/// <summary>Puts the top left corner of the shape at (x, y).</summary>
 		public static void Move(Primitive shape, Primitive x, Primitive y)
 		{
-			GraphicsWindow.Window.Controls[shape.ToString()].Location = new Point((int)x.Number, (int)y.Number);
+			Controls.Find(shape).Location = new Point((int)x.Number, (int)y.Number);
 		}
 	}
 }
