@@ -195,7 +195,7 @@ public class JobTests
 			find("mdlname_txtbox").Text = "box";
 			find("exportpath_txtbox").Text = folder;
 			Click(find, "compilebutton");
-			Assert.Equal("Compiled to " + folder + " as box.qc", find("donetext").Text);
+			Assert.Equal("Could not write to " + folder + " as box.qc", find("donetext").Text);
 			Assert.StartsWith("//QC generated with telnenia' porting tools\n", Lines(find("qcbox")));
 			Click(find, "scale_plus");
 			Assert.Equal("2", find("scale_textbox").Text);

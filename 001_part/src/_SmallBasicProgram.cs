@@ -95,6 +95,10 @@ internal sealed class _SmallBasicProgram
 	
 	private static Microsoft.SmallBasic.Library.Primitive compiledqc;
 	
+	private static Microsoft.SmallBasic.Library.Primitive writeresult;
+	
+	private static Microsoft.SmallBasic.Library.Primitive donestatus;
+	
 	/// <summary>
 	/// Builds the fixed 800 by 550 layout and registers the click handler. After this returns, all
 	/// behaviour runs from button clicks.
@@ -345,19 +349,25 @@ internal sealed class _SmallBasicProgram
 		compiledqc = ((((((((compiledqc + (Microsoft.SmallBasic.Library.Primitive)("$sequence ")) + quotes) + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Controls.GetTextBoxText(anim_textbox))) + quotes) + (Microsoft.SmallBasic.Library.Primitive)(" {")) + @return) + tab) + quotes) + (Microsoft.SmallBasic.Library.Primitive)("anims\\");
 		compiledqc = ((((compiledqc + Microsoft.SmallBasic.Library.Controls.GetTextBoxText(anim_textbox)) + (Microsoft.SmallBasic.Library.Primitive)(".dmx")) + quotes) + @return + tab);
 		compiledqc = ((compiledqc + (Microsoft.SmallBasic.Library.Primitive)("fadein 0.2")) + @return + tab + (Microsoft.SmallBasic.Library.Primitive)("fadeout 0.2") + @return + tab + (Microsoft.SmallBasic.Library.Primitive)("fps 30")) + @return + (Microsoft.SmallBasic.Library.Primitive)("}");
+		// The output file name is exportpath, a backslash, mdlname and ".qc". The same name is
+		// shown in the status text below. The file is written first, so that the status can tell
+		// whether it was saved.
+		writeresult = Microsoft.SmallBasic.Library.File.WriteContents(((((exportpath + (Microsoft.SmallBasic.Library.Primitive)("\\")) + mdlname) + (Microsoft.SmallBasic.Library.Primitive)(".qc"))), compiledqc);
 		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = ((Microsoft.SmallBasic.Library.Primitive)(15));
 		Microsoft.SmallBasic.Library.GraphicsWindow.BrushColor = ((Microsoft.SmallBasic.Library.Primitive)("Green"));
-		// The status text is drawn before the file is written, so it shows even if the write does
-		// not succeed.
-		donetext = Microsoft.SmallBasic.Library.Shapes.AddText((((((Microsoft.SmallBasic.Library.Primitive)("Compiled to ")) + exportpath) + (Microsoft.SmallBasic.Library.Primitive)(" as ")) + mdlname) + (Microsoft.SmallBasic.Library.Primitive)(".qc"));
+		donestatus = ((Microsoft.SmallBasic.Library.Primitive)("Compiled to "));
+		// A write that fails, for example to an export folder that does not exist, is reported in
+		// red instead.
+		if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(((writeresult) == ((Microsoft.SmallBasic.Library.Primitive)("FAILED"))))) {
+			Microsoft.SmallBasic.Library.GraphicsWindow.BrushColor = ((Microsoft.SmallBasic.Library.Primitive)("Red"));
+			donestatus = ((Microsoft.SmallBasic.Library.Primitive)("Could not write to "));
+		}
+		donetext = Microsoft.SmallBasic.Library.Shapes.AddText((((donestatus + exportpath) + (Microsoft.SmallBasic.Library.Primitive)(" as ")) + mdlname) + (Microsoft.SmallBasic.Library.Primitive)(".qc"));
 		// The status is placed 25 pixels below the export row, at y = 525 for the export row at
 		// 500.
 		Microsoft.SmallBasic.Library.Shapes.Move(donetext, ((Microsoft.SmallBasic.Library.Primitive)(120)), (exportpath_y + ((Microsoft.SmallBasic.Library.Primitive)(25))));
 		Microsoft.SmallBasic.Library.GraphicsWindow.BrushColor = ((Microsoft.SmallBasic.Library.Primitive)("Black"));
 		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = ((Microsoft.SmallBasic.Library.Primitive)(12));
-		// The output file name is exportpath, a backslash, mdlname and ".qc". The same name is
-		// shown in the status text above.
-		Microsoft.SmallBasic.Library.File.WriteContents(((((exportpath + (Microsoft.SmallBasic.Library.Primitive)("\\")) + mdlname) + (Microsoft.SmallBasic.Library.Primitive)(".qc"))), compiledqc);
 		Microsoft.SmallBasic.Library.Controls.SetTextBoxText(qcbox, compiledqc);
 	}
 	
