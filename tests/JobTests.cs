@@ -236,8 +236,8 @@ public class JobTests
 	{
 		string folder = NewFolder();
 		string expected = "\"VertexlitGeneric\"\n{\n\t\"$basetexture\" \"models\\car\\paint.vtf\"\n"
-			+ "\t\"$bumpmap\" \"models\\car\\paint_n.vtf\"\n\t\"$phongexponent\" \"models\\car\\paint_e.vtf\"\n"
-			+ "$basetexturealphaenvmapmask \"1\"\n$phong \"3\"\n$phongboost \"2\"\n$phongfresnelranges \"[0.05 05 1]\"\n"
+			+ "\t\"$bumpmap\" \"models\\car\\paint_n.vtf\"\n\t\"$phongexponenttexture\" \"models\\car\\paint_e.vtf\"\n"
+			+ "$basetexturealphaenvmapmask \"1\"\n$phong \"3\"\n$phongboost \"2\"\n$phongfresnelranges \"[0.05 0.5 1]\"\n"
 			+ "$phongalbedotint \"1\"\n$basemapalphaphongmask \"1\"\n$phongalbedoboost \"1\"\n$halflambert 0\n$diffuseexp 1.5\n}";
 		Run("VMTmaker", (window, find) => {
 			find("filepath_txtbox").Text = "models\\car";
@@ -249,6 +249,9 @@ public class JobTests
 			Click(find, "compilebutton");
 			Assert.Equal(expected, Lines(find("vmtbox")));
 			Assert.Equal("Compiled to " + folder + " as paint.vmt", find("donetext").Text);
+			find("exportpath_txtbox").Text = Path.Combine(folder, "missing");
+			Click(find, "compilebutton");
+			Assert.Equal("Could not write to " + Path.Combine(folder, "missing") + " as paint.vmt", find("donetext").Text);
 		});
 		Assert.Equal(expected, File.ReadAllText(Path.Combine(folder, "paint.vmt")));
 	}

@@ -42,6 +42,8 @@ internal sealed class _SmallBasicProgram {
     static Primitive ifphongexponent;
     static Primitive compiledvmt;
     static Primitive vmtbox;
+    static Primitive writeresult;
+    static Primitive donestatus;
     internal static void _Main () {
       Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.BeginProgram ();
       playing = "True";
@@ -119,9 +121,10 @@ internal sealed class _SmallBasicProgram {
       Microsoft.SmallBasic.Library.Internal.SmallBasicApplication.EndProgram();
     }
     internal static void compile () {
-      // Clears the status line from the previous compile so repeated compiles don't stack green
-      // texts on top of each other.
+      // Clears the status line and the material box from the previous compile so repeated
+      // compiles don't stack them on top of each other.
       Controls.Remove ( donetext );
+      Controls.Remove ( vmtbox );
       filepath = Controls.GetTextBoxText (filepath_txtbox);
       exportpath = Controls.GetTextBoxText (exportpath_txtbox);
       basetexture = Controls.GetTextBoxText (basetexture_txtbox);
@@ -146,25 +149,32 @@ internal sealed class _SmallBasicProgram {
       if ( Primitive.ConvertToBoolean ( phongexponent == "" ) ) {
         ifphongexponent = "";
       } else {
-        ifphongexponent = tab + quotes + "$phongexponent" + quotes + " " + quotes + filepath + "\\" + phongexponent + ".vtf" + quotes + @return;
+        ifphongexponent = tab + quotes + "$phongexponenttexture" + quotes + " " + quotes + filepath + "\\" + phongexponent + ".vtf" + quotes + @return;
       }
       // The optional lines sit between $basetexture and the fixed shine settings. Only $phongboost
       // takes user input. With filepath "models\car" and basetexture "paint", the second key line
       // reads "$basetexture" "models\car\paint.vtf".
-      compiledvmt = quotes + "VertexlitGeneric" + quotes + @return + "{" + @return + tab + quotes + "$basetexture" + quotes + " " + quotes + filepath + "\\" + basetexture + ".vtf" + quotes + @return + ifbumpmap + ifphongexponent + "$basetexturealphaenvmapmask " + quotes + "1" + quotes + @return + "$phong " + quotes + "3" + quotes + @return + "$phongboost " + quotes + phongboost + quotes + @return + "$phongfresnelranges " + quotes + "[0.05 05 1]" + quotes + @return + "$phongalbedotint " + quotes + "1" + quotes + @return + "$basemapalphaphongmask " + quotes + "1" + quotes + @return + "$phongalbedoboost " + quotes + "1" + quotes + @return + "$halflambert 0" + @return + "$diffuseexp 1.5" + @return + "}";
+      compiledvmt = quotes + "VertexlitGeneric" + quotes + @return + "{" + @return + tab + quotes + "$basetexture" + quotes + " " + quotes + filepath + "\\" + basetexture + ".vtf" + quotes + @return + ifbumpmap + ifphongexponent + "$basetexturealphaenvmapmask " + quotes + "1" + quotes + @return + "$phong " + quotes + "3" + quotes + @return + "$phongboost " + quotes + phongboost + quotes + @return + "$phongfresnelranges " + quotes + "[0.05 0.5 1]" + quotes + @return + "$phongalbedotint " + quotes + "1" + quotes + @return + "$basemapalphaphongmask " + quotes + "1" + quotes + @return + "$phongalbedoboost " + quotes + "1" + quotes + @return + "$halflambert 0" + @return + "$diffuseexp 1.5" + @return + "}";
       GraphicsWindow.BrushColor = "Black";
       GraphicsWindow.FontSize = 12;
       vmtbox = Controls.AddMultiLineTextBox (20, 230);
       // The file is named after the base texture inside the export folder. A second compile with
       // the same name replaces the earlier file.
-      File.WriteContents ( exportpath + "\\" + basetexture + ".vmt" , compiledvmt );
+      writeresult = File.WriteContents ( exportpath + "\\" + basetexture + ".vmt" , compiledvmt );
       Controls.SetSize ( vmtbox, 400, 200 );
       Controls.SetTextBoxText ( vmtbox, compiledvmt );
       GraphicsWindow.BrushColor = "Green";
+      donestatus = "Compiled to ";
+      // A write that fails, for example to an export folder that does not exist, is reported in
+      // red instead.
+      if ( Primitive.ConvertToBoolean ( writeresult == "FAILED" ) ) {
+        GraphicsWindow.BrushColor = "Red";
+        donestatus = "Could not write to ";
+      }
       GraphicsWindow.FontSize = 10;
       // The status line repeats the export folder and file name as they were typed, so it shows
-      // exactly the target that was written.
-      donetext = Shapes.AddText ( "Compiled to " + exportpath + " as "  + basetexture + ".vmt" );
+      // exactly the target of the write.
+      donetext = Shapes.AddText ( donestatus + exportpath + " as "  + basetexture + ".vmt" );
       Shapes.Move ( donetext, 120, 200 );
     }
     /// <summary>
