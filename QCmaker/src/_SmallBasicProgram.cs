@@ -242,7 +242,7 @@ internal sealed class _SmallBasicProgram
 				if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((i <= (bodygroups_count - ((Microsoft.SmallBasic.Library.Primitive)(1)))))) {
 					break;
 				}
-				Microsoft.SmallBasic.Library.Controls.SetTextBoxText(bodygroups_textbox, ((((((((Microsoft.SmallBasic.Library.Controls.GetTextBoxText(bodygroups_textbox) + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroups, i)))) + (Microsoft.SmallBasic.Library.Primitive)(".dmx "))) + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroupstoggles, i)))) + @return)));
+				Microsoft.SmallBasic.Library.Controls.SetTextBoxText(bodygroups_textbox, ((((((((Microsoft.SmallBasic.Library.Controls.GetTextBoxText(bodygroups_textbox) + Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroups, i))) + (Microsoft.SmallBasic.Library.Primitive)(".dmx "))) + Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroupstoggles, i))) + @return)));
 				i = (i + ((Microsoft.SmallBasic.Library.Primitive)(1)));
 			}
 			bodygroups_count = (bodygroups_count - ((Microsoft.SmallBasic.Library.Primitive)(1)));
@@ -274,7 +274,7 @@ internal sealed class _SmallBasicProgram
 				if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((i <= (skins_count - ((Microsoft.SmallBasic.Library.Primitive)(1)))))) {
 					break;
 				}
-				Microsoft.SmallBasic.Library.Controls.SetTextBoxText(skins_textbox, (((Microsoft.SmallBasic.Library.Controls.GetTextBoxText(skins_textbox) + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(skins, i)))) + @return));
+				Microsoft.SmallBasic.Library.Controls.SetTextBoxText(skins_textbox, (((Microsoft.SmallBasic.Library.Controls.GetTextBoxText(skins_textbox) + Microsoft.SmallBasic.Library.Primitive.GetArrayValue(skins, i))) + @return));
 				i = (i + ((Microsoft.SmallBasic.Library.Primitive)(1)));
 			}
 			skins_count = (skins_count - ((Microsoft.SmallBasic.Library.Primitive)(1)));
@@ -312,11 +312,11 @@ internal sealed class _SmallBasicProgram
 			}
 			// The part name is used both as the group name and, with ".dmx" added, as the studio
 			// file name.
-			compiledqc = (compiledqc + (Microsoft.SmallBasic.Library.Primitive)("$bodygroup ")) + quotes + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroups, i)) + quotes;
-			compiledqc = ((((((((compiledqc + @return) + (Microsoft.SmallBasic.Library.Primitive)("{")) + @return) + tab) + (Microsoft.SmallBasic.Library.Primitive)("studio ")) + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroups, i))) + (Microsoft.SmallBasic.Library.Primitive)(".dmx")) + @return);
+			compiledqc = (compiledqc + (Microsoft.SmallBasic.Library.Primitive)("$bodygroup ")) + quotes + Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroups, i) + quotes;
+			compiledqc = ((((((((compiledqc + @return) + (Microsoft.SmallBasic.Library.Primitive)("{")) + @return) + tab) + (Microsoft.SmallBasic.Library.Primitive)("studio ")) + Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroups, i)) + (Microsoft.SmallBasic.Library.Primitive)(".dmx")) + @return);
 			// A part in Toggle mode gets an extra "blank" option, so the group can be switched
 			// off. A part in Single mode lists only its own mesh.
-			if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean(((Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroupstoggles, i))) == ((Microsoft.SmallBasic.Library.Primitive)("Toggle")))) {
+			if (Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((Microsoft.SmallBasic.Library.Primitive.GetArrayValue(bodygroupstoggles, i)) == ((Microsoft.SmallBasic.Library.Primitive)("Toggle")))) {
 				compiledqc = compiledqc + tab + (Microsoft.SmallBasic.Library.Primitive)("blank") + @return;
 			}
 			compiledqc = compiledqc + (Microsoft.SmallBasic.Library.Primitive)("}") + @return;
@@ -339,14 +339,14 @@ internal sealed class _SmallBasicProgram
 			if (!Microsoft.SmallBasic.Library.Primitive.ConvertToBoolean((i <= skins_count))) {
 				break;
 			}
-			compiledqc = (((((compiledqc + tab) + (Microsoft.SmallBasic.Library.Primitive)("{ ")) + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Primitive.GetArrayValue(skins, i))) + (Microsoft.SmallBasic.Library.Primitive)(" } //skin ")) + i) + @return;
+			compiledqc = (((((compiledqc + tab) + (Microsoft.SmallBasic.Library.Primitive)("{ ")) + Microsoft.SmallBasic.Library.Primitive.GetArrayValue(skins, i)) + (Microsoft.SmallBasic.Library.Primitive)(" } //skin ")) + i) + @return;
 			i = (i + ((Microsoft.SmallBasic.Library.Primitive)(1)));
 		}
 		compiledqc = (compiledqc + (Microsoft.SmallBasic.Library.Primitive)("}")) + @return;
 		compiledqc = (compiledqc + (Microsoft.SmallBasic.Library.Primitive)("$cbox 0 0 0 0 0 0")) + @return + @return + (Microsoft.SmallBasic.Library.Primitive)("$bbox -100 -100 -100 100 100 100") + @return + @return;
 		// The animation field is used twice: as the sequence name and as the file name under
 		// anims\. For example, "idle" gives $sequence "idle" reading "anims\idle.dmx".
-		compiledqc = ((((((((compiledqc + (Microsoft.SmallBasic.Library.Primitive)("$sequence ")) + quotes) + (Microsoft.SmallBasic.Library.Primitive)(Microsoft.SmallBasic.Library.Controls.GetTextBoxText(anim_textbox))) + quotes) + (Microsoft.SmallBasic.Library.Primitive)(" {")) + @return) + tab) + quotes) + (Microsoft.SmallBasic.Library.Primitive)("anims\\");
+		compiledqc = ((((((((compiledqc + (Microsoft.SmallBasic.Library.Primitive)("$sequence ")) + quotes) + Microsoft.SmallBasic.Library.Controls.GetTextBoxText(anim_textbox)) + quotes) + (Microsoft.SmallBasic.Library.Primitive)(" {")) + @return) + tab) + quotes) + (Microsoft.SmallBasic.Library.Primitive)("anims\\");
 		compiledqc = ((((compiledqc + Microsoft.SmallBasic.Library.Controls.GetTextBoxText(anim_textbox)) + (Microsoft.SmallBasic.Library.Primitive)(".dmx")) + quotes) + @return + tab);
 		compiledqc = ((compiledqc + (Microsoft.SmallBasic.Library.Primitive)("fadein 0.2")) + @return + tab + (Microsoft.SmallBasic.Library.Primitive)("fadeout 0.2") + @return + tab + (Microsoft.SmallBasic.Library.Primitive)("fps 30")) + @return + (Microsoft.SmallBasic.Library.Primitive)("}");
 		// The output file name is exportpath, a backslash, mdlname and ".qc". The same name is
