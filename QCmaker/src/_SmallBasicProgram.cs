@@ -21,6 +21,8 @@ internal sealed class _SmallBasicProgram
 	
 	private static Microsoft.SmallBasic.Library.Primitive mdlname_txtbox;
 	
+	private static Microsoft.SmallBasic.Library.Primitive mdlname_helpbox;
+	
 	private static Microsoft.SmallBasic.Library.Primitive bodygroups_label;
 	
 	private static Microsoft.SmallBasic.Library.Primitive bodygroup_name;
@@ -141,7 +143,7 @@ internal sealed class _SmallBasicProgram
 		Microsoft.SmallBasic.Library.Shapes.Move(mdlname_label, ((Microsoft.SmallBasic.Library.Primitive)(0)), ((Microsoft.SmallBasic.Library.Primitive)(75)));
 		mdlname_txtbox = Microsoft.SmallBasic.Library.Controls.AddTextBox(((Microsoft.SmallBasic.Library.Primitive)(130)), ((Microsoft.SmallBasic.Library.Primitive)(75)));
 		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = ((Microsoft.SmallBasic.Library.Primitive)(10));
-		mdlpath_helpbox = Microsoft.SmallBasic.Library.Controls.AddButton(((Microsoft.SmallBasic.Library.Primitive)("?")), ((Microsoft.SmallBasic.Library.Primitive)(300)), ((Microsoft.SmallBasic.Library.Primitive)(75)));
+		mdlname_helpbox = Microsoft.SmallBasic.Library.Controls.AddButton(((Microsoft.SmallBasic.Library.Primitive)("?")), ((Microsoft.SmallBasic.Library.Primitive)(300)), ((Microsoft.SmallBasic.Library.Primitive)(75)));
 		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = ((Microsoft.SmallBasic.Library.Primitive)(20));
 		bodygroups_label = Microsoft.SmallBasic.Library.Shapes.AddText(((Microsoft.SmallBasic.Library.Primitive)("Bodygroups")));
 		Microsoft.SmallBasic.Library.Shapes.Move(bodygroups_label, ((Microsoft.SmallBasic.Library.Primitive)(0)), ((Microsoft.SmallBasic.Library.Primitive)(112)));
