@@ -173,7 +173,7 @@ internal sealed class _SmallBasicProgram
 		skin_addbutton = Microsoft.SmallBasic.Library.Controls.AddButton(((Microsoft.SmallBasic.Library.Primitive)("+")), ((Microsoft.SmallBasic.Library.Primitive)(220)), (((Microsoft.SmallBasic.Library.Primitive)(108)) + skinsyoffset));
 		skin_delbutton = Microsoft.SmallBasic.Library.Controls.AddButton(((Microsoft.SmallBasic.Library.Primitive)("-")), ((Microsoft.SmallBasic.Library.Primitive)(245)), (((Microsoft.SmallBasic.Library.Primitive)(108)) + skinsyoffset));
 		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = ((Microsoft.SmallBasic.Library.Primitive)(15));
-		skins_textbox = Microsoft.SmallBasic.Library.Controls.AddMultiLineTextBox(((Microsoft.SmallBasic.Library.Primitive)(0)), (((Microsoft.SmallBasic.Library.Primitive)(140)) + skinsyoffset));
+		skins_textbox = Microsoft.SmallBasic.Library.Controls.AddMultiLineTextBox(((Microsoft.SmallBasic.Library.Primitive)(0)), (bodygroups_yoffset + skinsyoffset));
 		Microsoft.SmallBasic.Library.Controls.SetSize(skins_textbox, ((Microsoft.SmallBasic.Library.Primitive)(200)), ((Microsoft.SmallBasic.Library.Primitive)(140)));
 		skins_count = ((Microsoft.SmallBasic.Library.Primitive)(0));
 		Microsoft.SmallBasic.Library.GraphicsWindow.FontSize = ((Microsoft.SmallBasic.Library.Primitive)(20));
